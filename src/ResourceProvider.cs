@@ -43,6 +43,9 @@ namespace Uninstaller.Common
 
         public ResourceProvider(string resourceFile, string LanguageName)
         {
+            stringPathFormat = resourceFile;
+            usedLanguageName = LanguageName;
+            UpdataResource();
         }
 
         public Dictionary<string, string> GetResource()
